@@ -294,7 +294,7 @@ namespace SapsCommonResources
         /// <param name="language"></param>
         public void SetSessionLanguage(CultureInfo language)
         {
-            Translator.SetWantedCulture(this.sessionTranslationData, language);
+            UnifiedTranslation.Translator.SetWantedCulture(this.sessionTranslationData, language);
         }
 
         public CultureInfo GetSessionLanguage()
@@ -441,7 +441,7 @@ namespace SapsCommonResources
                 }
 
                 string xmlContent = File.ReadAllText(fileIn);
-                xmlContent = Translator.TranslateXml(xmlContent, null, sessionTranslationData,
+                xmlContent = UnifiedTranslation.Translator.TranslateXml(xmlContent, null, sessionTranslationData,
                     new List<string>(new string[] { "LearnerBrief", "Name" }));
 
                 StreamWriter newFile = File.CreateText(fileOut);
@@ -458,7 +458,7 @@ namespace SapsCommonResources
 
         public bool TranslateEvent(string orig, string alias, out string translated)
         {
-            translated = Translator.TranslateEvent(orig, false, alias, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateEvent(orig, false, alias, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -486,7 +486,7 @@ namespace SapsCommonResources
             bool isStartedValid, bool hasStarted, int capTotalSeconds,
             string alias, out string translated)
         {
-            translated = Translator.TranslateFormattedDrugWithValue(drugId, routeId, dose, concentration,
+            translated = UnifiedTranslation.Translator.TranslateFormattedDrugWithValue(drugId, routeId, dose, concentration,
                 isStartedValid, hasStarted, capTotalSeconds, false,
                 alias, this.sessionTranslationData);
             if (translated != null)
@@ -501,7 +501,7 @@ namespace SapsCommonResources
 
         public bool TranslateDrug(string orig, string alias, out string translated)
         {
-            translated = Translator.TranslateDrug(orig, false, alias, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateDrug(orig, false, alias, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -514,7 +514,7 @@ namespace SapsCommonResources
 
         public bool TranslateDrugRoute(string route, string conc, string dividend, string divisor, out string translated)
         {
-            translated = Translator.TranslateFormattedDrugRouteWithValue(route, conc, dividend, divisor, false, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateFormattedDrugRouteWithValue(route, conc, dividend, divisor, false, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -528,7 +528,7 @@ namespace SapsCommonResources
         public bool TranslateDrugRoute(string route, string dose, string dividend, out string translated)
         {
 
-            translated = Translator.TranslateFormattedDrugRouteWithFixedDose(route, dose, dividend, false, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateFormattedDrugRouteWithFixedDose(route, dose, dividend, false, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -542,7 +542,7 @@ namespace SapsCommonResources
         public bool TranslateDrugRoute(string route, out string translated)
         {
 
-            translated = Translator.TranslateDrugRoute(route, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateDrugRoute(route, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -555,7 +555,7 @@ namespace SapsCommonResources
 
 		public bool TranslateEventValueUnit(string eventName, out string translated)
         {
-            translated = Translator.TranslateEventValueUnit(eventName, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateEventValueUnit(eventName, this.sessionTranslationData);
             if (translated != null && translated != "")
             {
                 return true;
@@ -568,7 +568,7 @@ namespace SapsCommonResources
 
         public bool TranslateEventValue(string eventName, string eventValue, out string translated)
         {
-            translated = Translator.TranslateEventValue(eventName, eventValue, false, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateEventValue(eventName, eventValue, false, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -581,7 +581,7 @@ namespace SapsCommonResources
 
         public bool TranslateResponseValue(string responseName, string responseValue, bool shortTranslation, out string translated)
         {
-            translated = Translator.TranslateResponseValue(responseName, responseValue, shortTranslation, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateResponseValue(responseName, responseValue, shortTranslation, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -599,7 +599,7 @@ namespace SapsCommonResources
         /// <returns></returns>
         public bool TranslateResponseValueUnit(string responseId, out string translated)
         {
-            translated = Translator.TranslateResponseValueUnit(responseId,this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateResponseValueUnit(responseId,this.sessionTranslationData);
             if (translated != null && translated != "")
             {
                 return true;
@@ -611,7 +611,7 @@ namespace SapsCommonResources
         }
         public bool TranslateResponse(string paramId, out string translated)
         {
-            translated = Translator.TranslateResponse(paramId, false, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateResponse(paramId, false, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -624,7 +624,7 @@ namespace SapsCommonResources
 
         public bool TranslateResponse(string paramId, bool shortTranslation, out string translated)
         {
-            translated = Translator.TranslateResponse(paramId, shortTranslation, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateResponse(paramId, shortTranslation, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -637,7 +637,7 @@ namespace SapsCommonResources
 
         public bool Translate(string orig, string alias, out string translated)
         {
-            translated = Translator.Translate(orig, false, alias, this.sessionTranslationData, true);
+            translated = UnifiedTranslation.Translator.Translate(orig, false, alias, this.sessionTranslationData, true);
             if (translated != null)
             {
                 return true;
@@ -650,7 +650,7 @@ namespace SapsCommonResources
 
         public bool TranslateSessionWithArgs(string orig, Dictionary<string, string> arguments, out string translated)
         {
-            translated = Translator.TranslateSessionWithArgs(orig, arguments, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateSessionWithArgs(orig, arguments, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -663,7 +663,7 @@ namespace SapsCommonResources
 
         public bool TranslateInstructorFeedback(string orig, Dictionary<string, string> arguments, out string translated)
         {
-            translated = Translator.TranslateInstructorFeedback(orig, arguments, this.sessionTranslationData);
+            translated = UnifiedTranslation.Translator.TranslateInstructorFeedback(orig, arguments, this.sessionTranslationData);
             if (translated != null)
             {
                 return true;
@@ -676,7 +676,7 @@ namespace SapsCommonResources
 
         public bool TranslatePresentation(string key, out string translated)
         {
-            translated = Translator.TranslatePresentation(key, this.sessionTranslationData.LookupLanguage);
+            translated = UnifiedTranslation.Translator.TranslatePresentation(key, this.sessionTranslationData.LookupLanguage);
             if (translated != null)
             {
                 return true;
@@ -689,7 +689,7 @@ namespace SapsCommonResources
 
         public bool TranslateSession(string key, out string translated)
         {
-            translated = Translator.TranslateSession(key, false, null, this.sessionTranslationData, null);
+            translated = UnifiedTranslation.Translator.TranslateSession(key, false, null, this.sessionTranslationData, null);
             if (translated != null)
             {
                 return true;
