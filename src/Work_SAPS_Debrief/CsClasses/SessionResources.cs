@@ -194,7 +194,7 @@ namespace SapsCommonResources
                                 return (scenarioData as StringBuilder).ToString();
                             else
                             {
-                                return ((MemoryStream)scenarioData).GetBuffer();
+                                return ((MemoryStream)scenarioData).ToArray();
                             }
                         }
                         else
