@@ -252,20 +252,24 @@ namespace SapsCommonResources
         {
             images_.Clear();
             
-            ZipFile zf = new ZipFile(zipFile);
-            List<ZipEntry> zipEntries = new List<ZipEntry>();
-            zipEntries.AddRange(zf.OfType<ZipEntry>());
-            foreach (ZipEntry entry in zipEntries)
+            using (ZipFile zf = new ZipFile(zipFile))
             {
-                if (entry.Name.Replace("\\", "/").StartsWith("Icons/", StringComparison.InvariantCultureIgnoreCase) && !entry.IsDirectory)
+                List<ZipEntry> zipEntries = new List<ZipEntry>();
+                zipEntries.AddRange(zf.OfType<ZipEntry>());
+                foreach (ZipEntry entry in zipEntries)
                 {
-                    var zStream = zf.GetInputStream(entry);
-
-                    BitmapImage bi = new BitmapImage();
-                    bi.BeginInit();
-                    bi.StreamSource = zStream;
-                    bi.EndInit();
-                    images_[Path.GetFileName(entry.Name)] = bi;
+                    if (entry.Name.Replace("\\", "/").StartsWith("Icons/", StringComparison.InvariantCultureIgnoreCase) && !entry.IsDirectory)
+                    {
+                        using (var zStream = zf.GetInputStream(entry))
+                        {
+                            BitmapImage bi = new BitmapImage();
+                            bi.BeginInit();
+                            bi.CacheOption = BitmapCacheOption.OnLoad;
+                            bi.StreamSource = zStream;
+                            bi.EndInit();
+                            images_[Path.GetFileName(entry.Name)] = bi;
+                        }
+                    }
                 }
             }
             NotifyPropertyChanged("Resources");
