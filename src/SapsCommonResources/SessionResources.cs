@@ -88,9 +88,7 @@ namespace SapsCommonResources
 
         public static string GetScenarioPatient(string zipfile)
         {
-            string scenario_str = GetScenarioFileAsString(zipfile, "ScenarioPatient.xml");
-
-            return scenario_str;
+            return GetScenarioFileAsString(zipfile, "ScenarioPatient.xml");
         }
 
         public static string GetScenarioFileAsString(string zipfile, string filename)
@@ -168,11 +166,11 @@ namespace SapsCommonResources
                                     // If the file is what I think it is, we need to toss it's first 16 bytes after it is decrypted
                                     if (fileName.ToLower().StartsWith("scenario.xml"))
                                     {
-                                        byte[] tosslalaland = new byte[16];
+                                        byte[] tossedHeader = new byte[16];
                                         int accumulatedBytesSoFar = 0;
-                                        while (accumulatedBytesSoFar < tosslalaland.Length)
+                                        while (accumulatedBytesSoFar < tossedHeader.Length)
                                         {
-                                            int bytesThisRead = decodeStream.Read(tosslalaland, accumulatedBytesSoFar, tosslalaland.Length - accumulatedBytesSoFar);
+                                            int bytesThisRead = decodeStream.Read(tossedHeader, accumulatedBytesSoFar, tossedHeader.Length - accumulatedBytesSoFar);
                                             accumulatedBytesSoFar += bytesThisRead;
                                         }
                                     }
@@ -181,8 +179,7 @@ namespace SapsCommonResources
                                     {
                                         byte[] buffer = new byte[256];
                                         int read = ReadAllBytesFromStream(decodeStream, 256, ref buffer);
-                                        Encoding enc = Encoding.UTF8;
-                                        (scenarioData as StringBuilder).Append(enc.GetString(buffer, 0, read));
+                                        (scenarioData as StringBuilder).Append(Encoding.UTF8.GetString(buffer, 0, read));
                                     }
                                     decodeStream.FlushFinal();
                                     if (!returnAsString)
@@ -321,10 +318,9 @@ namespace SapsCommonResources
                 cultures.Add(new KeyValuePair<string, string>(locale, new CultureInfo(locale).NativeName));
             }
 
-            var defaultCultures = scenarioAlternativeLanguages;
-            if (defaultCultures != null)
+            if (scenarioAlternativeLanguages != null)
             {
-                foreach (string nameOfLanguage in defaultCultures)
+                foreach (string nameOfLanguage in scenarioAlternativeLanguages)
                 {
                     var lang = new KeyValuePair<string, string>(nameOfLanguage, new CultureInfo(nameOfLanguage).NativeName);
                     cultures.Add(lang);
@@ -335,12 +331,12 @@ namespace SapsCommonResources
             List<string> translationFiles;
             using (ZipFile zf = new ZipFile(zipFile))
             {
-                var items2 = new List<string>();
+                var entryNames = new List<string>();
                 foreach (ZipEntry entry in zf)
                 {
-                    items2.Add(entry.Name);
+                    entryNames.Add(entry.Name);
                 }
-                translationFiles = SessionTranslationData.FindTranslationFiles(items2.ToArray());
+                translationFiles = SessionTranslationData.FindTranslationFiles(entryNames.ToArray());
             }
             foreach (var file in translationFiles)
             {
@@ -557,7 +553,7 @@ namespace SapsCommonResources
             }
         }
 
-		public bool TranslateEventValueUnit(string eventName, out string translated)
+        public bool TranslateEventValueUnit(string eventName, out string translated)
         {
             translated = UnifiedTranslation.Translator.TranslateEventValueUnit(eventName, this.sessionTranslationData);
             if (translated != null && translated != "")
