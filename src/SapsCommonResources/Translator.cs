@@ -11,12 +11,11 @@ using System.Linq;
 using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
-using
-System.Runtime.InteropServices;
+using System.Runtime.InteropServices;
 
 namespace SapsCommonResources
 {
-    public  class Translator
+    public class Translator
     {
         static private ResourceManager serverResource = ServerStringTranslations.ResourceManager;
         static private ResourceManager miscRes = MiscResources.ResourceManager;
@@ -110,7 +109,7 @@ namespace SapsCommonResources
 
         public static string gettextTranslate(string key, bool ignoreUnified=false) {
             return gettextTranslateSpecific(key, System.Threading.Thread.CurrentThread.CurrentUICulture, ignoreUnified,true);
-	}
+        }
 
         public static string gettextTranslateSpecific(string key, CultureInfo culture, bool ignoreUnified, bool allowLoggingAsMissing)
         {
@@ -209,7 +208,7 @@ namespace SapsCommonResources
 
             if (retVal == null || retVal == "")
             {
-                retVal = key.ToString();
+                retVal = key;
             }
 
             return retVal;
@@ -414,9 +413,8 @@ namespace SapsCommonResources
 
         public static System.Drawing.Image drugImageTranslate(string key)
         {
-            string imageKey = key;
             System.Drawing.Image retVal;
-            retVal = (System.Drawing.Image)drugImageResource.GetObject(imageKey);
+            retVal = (System.Drawing.Image)drugImageResource.GetObject(key);
             if (retVal == null && routeToImage.ContainsKey(key))
             {
                 retVal = (System.Drawing.Image)drugImageResource.GetObject(routeToImage[key]);
@@ -444,12 +442,11 @@ namespace SapsCommonResources
             }
 
             if (retVal == null)
-                        {
+            {
                 storeMissingTranslation(key);
-             }
+            }
 
             return retVal;
-       
         }
 
         public static string drugNameTranslate(string drugName)
@@ -483,11 +480,11 @@ namespace SapsCommonResources
 
         public static bool isAscii(string testString)
         {
-            Encoding ASCIIEncoding = Encoding.ASCII;
+            Encoding asciiEncoding = Encoding.ASCII;
             
-            byte[] encodedBytes = ASCIIEncoding.GetBytes(testString);
-            char[] decodedChars = new char[ASCIIEncoding.GetCharCount(encodedBytes, 0, encodedBytes.Length)];
-            ASCIIEncoding.GetChars(encodedBytes, 0, encodedBytes.Length, decodedChars, 0);
+            byte[] encodedBytes = asciiEncoding.GetBytes(testString);
+            char[] decodedChars = new char[asciiEncoding.GetCharCount(encodedBytes, 0, encodedBytes.Length)];
+            asciiEncoding.GetChars(encodedBytes, 0, encodedBytes.Length, decodedChars, 0);
             string result = new string(decodedChars);
 
             if (result == testString)
@@ -628,6 +625,5 @@ namespace SapsCommonResources
             MessageBoxWithCheckbox.clearAllRegKeys();
         }
 
-	
     }
 }
