@@ -21,29 +21,29 @@ namespace SapsCommonResources
 
         public static void ShowWindow(string programName, string legalLink = null, string hiddenTitle = null, string hiddenText = null)
         {
-            var v = new AboutView();
-            var c = new AboutViewModel(programName);
-            v.DataContext = c;
+            var view = new AboutView();
+            var viewModel = new AboutViewModel(programName);
+            view.DataContext = viewModel;
             if (legalLink != null)
             {
-                c.LegalLink = legalLink;
+                viewModel.LegalLink = legalLink;
             }
             if (hiddenTitle != null)
             {
-                c.HiddenTitle = hiddenTitle;
+                viewModel.HiddenTitle = hiddenTitle;
             }
             if (hiddenText != null)
             {
-                c.HiddenText = hiddenText;
+                viewModel.HiddenText = hiddenText;
             }
-            c.RequestClose += () => { v.Close(); };
-            v.Show();
+            viewModel.RequestClose += () => { view.Close(); };
+            view.Show();
         }
 
         private void StartDragMove(object sender, MouseButtonEventArgs e)
         {
-            var des = e.MouseDevice.Target;
-            if (des is Border || des is Grid || des is TextBlock)
+            var target = e.MouseDevice.Target;
+            if (target is Border || target is Grid || target is TextBlock)
             {
                 DragMove();
             }

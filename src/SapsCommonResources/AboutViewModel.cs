@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using SapsCommonResources;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Resources;

@@ -86,7 +86,7 @@ namespace SapsCommonResources
             buildDate = creationDate.ToShortDateString() + " " + creationDate.ToShortTimeString();
 
             var assemblyLoc = Path.GetDirectoryName(currentAssembly.Location);
-            string versionFile = assemblyLoc + "" + Path.DirectorySeparatorChar + "ver.txt";
+            string versionFile = assemblyLoc + Path.DirectorySeparatorChar + "ver.txt";
             if (File.Exists(versionFile))
             {
                 using (var sr = new StreamReader(versionFile))
